@@ -1,0 +1,12 @@
+namespace Torritix.SupportAssist.Client.Logger
+{
+    /// <summary>
+    /// Writes the agent's log lines
+    /// </summary>
+    public interface ILogger
+    {
+        void Info(string message);
+
+        void Error(string message);
+    }
+}
