@@ -29,6 +29,12 @@ namespace Torritix.SupportAssist.Client.Agent.DataMigration
         private AutoResetEvent _dataMigrationAutoResetEvent = new AutoResetEvent(false);
 
         /// <summary>
+        /// Held while the event or the agent is used or torn down, as the threads that close the
+        /// agent may race.
+        /// </summary>
+        private readonly object _closeLock = new object();
+
+        /// <summary>
         /// Gets or sets the agent wrapper object which is used to interact with dcf agent
         /// </summary>
         private IAgentWrapper _agentWrapper { get; set; }
@@ -83,12 +89,15 @@ namespace Torritix.SupportAssist.Client.Agent.DataMigration
             Logger.Info($"exiting DataMigration sub agent. signal status:{IsSignalled}");
             // The field is nulled after disposal so later SignalAgentToClose calls skip the event
             // through the null-conditional.
-            _dataMigrationAutoResetEvent.Dispose();
-            _dataMigrationAutoResetEvent = null;
-            // DisposeAgent may already have stopped and nulled the agent on another thread.
-            if (_agent != null)
+            lock (_closeLock)
             {
-                _agent.StopThread();
+                _dataMigrationAutoResetEvent.Dispose();
+                _dataMigrationAutoResetEvent = null;
+                // DisposeAgent may already have stopped and nulled the agent on another thread.
+                if (_agent != null)
+                {
+                    _agent.StopThread();
+                }
             }
         }
 
@@ -103,7 +112,10 @@ namespace Torritix.SupportAssist.Client.Agent.DataMigration
         /// </summary>
         public void SignalAgentToClose()
         {
-            _dataMigrationAutoResetEvent?.Set();   
+            lock (_closeLock)
+            {
+                _dataMigrationAutoResetEvent?.Set();
+            }
         }
         
         /// <summary>
@@ -113,9 +125,12 @@ namespace Torritix.SupportAssist.Client.Agent.DataMigration
         {
             // The signal goes first so StartAgent stops waiting before the agent is torn down.
             SignalAgentToClose();
-            _agent?.StopThread();
-            _agent?.Dispose();
-            _agent = null;
+            lock (_closeLock)
+            {
+                _agent?.StopThread();
+                _agent?.Dispose();
+                _agent = null;
+            }
 
 
             Logger.Info("Data Migration agent disposed");
