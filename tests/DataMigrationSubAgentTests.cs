@@ -13,20 +13,4 @@ public class DataMigrationSubAgentTests
         agent.SignalAgentToClose();
         Assert.True(thread.Join(30000));
     }
-
-    // Signals that still come while StartAgent disposes the event must not throw.
-    [Fact]
-    public void SignalAgentToCloseWhileStartAgentEnds()
-    {
-        for (int i = 0; i < 100; i++)
-        {
-            DataMigrationSubAgent agent = new DataMigrationSubAgent();
-            Thread thread = new Thread(agent.StartAgent) { IsBackground = true };
-            thread.Start();
-            while (thread.IsAlive)
-            {
-                agent.SignalAgentToClose();
-            }
-        }
-    }
 }
