@@ -27,7 +27,7 @@ namespace Torritix.SupportAssist.Client.Agent.DataMigration
             // throws if the attribute is absent.
             GuidAttribute mutexName = (GuidAttribute)Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(GuidAttribute), false).GetValue(0);
             // A second instance does nothing and exits at once.
-            if (SystemUtility.IsFirstInstance(mutexName.Value.ToString()))
+            if (SystemUtility.IsFirstInstance(mutexName.Value))
             {
                 InitializeAgent();
                 // Returns only after the agent is signalled, so the mutex stays held while the
